@@ -4,12 +4,12 @@ public class Weapon : MonoBehaviour
 {
     public bool isPressed;
 
-    GameScript gs;
+    Game3DScript gs;
 
     // Start is called before the first frame update
     void Start()
     {
-        gs = GameScript.Instance;
+        gs = Game3DScript.Instance;
     }
 
     // Update is called once per frame

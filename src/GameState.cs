@@ -1,0 +1,7 @@
+public enum GameState
+{
+    Select,
+    Selected,
+    Starded,
+    Ended
+}
