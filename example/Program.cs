@@ -1,5 +1,4 @@
-// Plays Unity's part: builds the scene that the editor would hold, runs the frames and turns typed
-// lines into input.
+// Plays Unity's part: builds the scene, runs the frames and turns typed lines into input.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -38,7 +37,7 @@ public static class Program
         switch (words[0])
         {
             case "play":
-                ManagementControl.Instance.typeManagementControl = words[1] == "cardboard" ? TypeOfManagementControl.Cardboard : TypeOfManagementControl.Touch;
+                ManagementControl.Instance.typeManagementControl = Enum.Parse<TypeOfManagementControl>(words[1], true);
                 TALDEVEX_Select.Instance.LoadGame();
                 break;
             case "aim":
@@ -54,22 +53,17 @@ public static class Program
                 break;
         }
         for (int f = 0; f < frames; f++)
-        {
             PlayerLoop.RunFrame(0.1f);
-        }
     }
 
-    static string Status()
+    public static string Status()
     {
         if (SceneManager.GetActiveScene().name != "game")
-        {
             return "scene " + SceneManager.GetActiveScene().name;
-        }
         var select = TALDEVEX_Select.Instance;
         var game = TALDEVEX_Game.Instance;
         var range = ShootingRangeController.Instance;
-        var control = ManagementControl.Instance;
-        var shown = new[] { select.selectContainer, select.controlContainer, select.gameContainer, select.endGameContainer, control.cardboardCanvas, control.cardboardMoveButton }
+        var shown = new[] { select.selectContainer, select.controlContainer, select.gameContainer, select.endGameContainer, ManagementControl.Instance.cardboardCanvas, ManagementControl.Instance.cardboardMoveButton }
             .Concat(select.items).Concat(game.gameItems).Where(g => g.activeInHierarchy).Select(g => g.name);
         return $"{game.gameState} stage {select.stage} | {string.Join(" ", shown)} | timer {range.timerUI.text} score {range.scoreUI.text} targets {range.targetParent.children.Count} ammo {Game3DScript.Instance.ammo}"
             + $" | end '{game.scoreLabel.text}' best {BestScore.Instance.bestScoreLabel.text} current {BestScore.Instance.currentScoreLabels[0].text} '{LoadingScreen.Instance.label.text}'"
@@ -139,15 +133,13 @@ public static class Program
         Add<AdMob>("admob");
     }
 
-    // The target prefab: a stand with one target for each target kind.
+    // The target prefab.
     static GameObject Stand()
     {
         var stand = Add<TargetsObjects>("stand");
         stand.targets = new[] { "disc", "bottle" }.Select(n => Add<Target>(n, stand.transform)).ToArray();
         foreach (var target in stand.targets)
-        {
             target.gameObject.AddComponent<SphereCollider>().radius = 0.5f;
-        }
         return stand.gameObject;
     }
 

@@ -15,9 +15,7 @@ public class BestScore : MonoBehaviour
     public void SaveRecords(int score)
     {
         if (score > PlayerPrefs.GetInt("BestScore"))
-        {
             PlayerPrefs.SetInt("BestScore", score);
-        }
 
         bestScoreLabel.text = PlayerPrefs.GetInt("BestScore") + "";
     }

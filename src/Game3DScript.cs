@@ -29,9 +29,7 @@ public class Game3DScript : MonoBehaviour
 
             RaycastHit hit;
             if (Physics.Raycast(cam.position, cam.forward, out hit))
-            {
                 hit.collider.SendMessage("Damage", damage);
-            }
         }
 
         wasPressed = gunPressed;

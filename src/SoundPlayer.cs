@@ -17,9 +17,7 @@ public class SoundPlayer : MonoBehaviour
         foreach (AudioSource source in loopSources)
         {
             if (name == string.Empty || source.clip.name == name)
-            {
                 source.Stop();
-            }
         }
     }
 }

@@ -12,13 +12,7 @@ public class AdMob : MonoBehaviour
         Instance = this;
     }
 
-    public void ShowNormalBanner()
-    {
-        bannerShown = true;
-    }
+    public void ShowNormalBanner() => bannerShown = true;
 
-    public void HideNormalBanner()
-    {
-        bannerShown = false;
-    }
+    public void HideNormalBanner() => bannerShown = false;
 }

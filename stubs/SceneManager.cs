@@ -30,13 +30,8 @@ public static class SceneManager
     internal static void LoadPending()
     {
         if (pending == null)
-        {
             return;
-        }
-        foreach (var g in PlayerLoop.objects)
-        {
-            g.destroyed = true;
-        }
+        PlayerLoop.objects.ForEach(g => g.destroyed = true);
         PlayerLoop.objects.Clear();
         active.name = pending;
         pending = null;

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, which can't run here: the members that the scripts and the example
-// call, and the player loop, which the host runs one frame at a time.
+// Stand-in for the Unity engine: the members that the scripts call, and a player loop that the host
+// runs a frame at a time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,9 +44,7 @@ public class MonoBehaviour : Component
     public void StartCoroutine(IEnumerator routine)
     {
         if (routine.MoveNext())
-        {
             PlayerLoop.routines.Add((this, routine));
-        }
     }
 }
 
@@ -81,9 +79,9 @@ public class GameObject : Object
         return component;
     }
 
-    public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+    public void SendMessage(string method, object value = null, SendMessageOptions options = default)
     {
-        foreach (var component in components.ToList())
+        foreach (var component in components)
         {
             var m = PlayerLoop.Method(component, method);
             m?.Invoke(component, m.GetParameters().Length == 0 ? null : new[] { value });
@@ -95,21 +93,12 @@ public class GameObject : Object
 
 public class Transform : Component
 {
-    Transform parentTransform;
-    public List<Transform> children = new();
+    const float Degrees = 180 / MathF.PI;
+    public Transform parent;
     public Vector3 localPosition;
     public Quaternion localRotation;
 
-    public Transform parent
-    {
-        get => parentTransform;
-        set
-        {
-            parentTransform?.children.Remove(this);
-            parentTransform = value;
-            value?.children.Add(this);
-        }
-    }
+    public List<Transform> children => PlayerLoop.objects.Select(g => g.transform).Where(t => t.parent == this).ToList();
 
     // Parents are neither rotated nor scaled here, so a position is the sum along them.
     public Vector3 position => parent == null ? localPosition : parent.position + localPosition;
@@ -120,7 +109,7 @@ public class Transform : Component
     {
         get
         {
-            float x = localEulerAngles.x * MathF.PI / 180, y = localEulerAngles.y * MathF.PI / 180;
+            float x = localEulerAngles.x / Degrees, y = localEulerAngles.y / Degrees;
             return new Vector3(MathF.Cos(x) * MathF.Sin(y), -MathF.Sin(x), MathF.Cos(x) * MathF.Cos(y));
         }
     }
@@ -128,7 +117,7 @@ public class Transform : Component
     public void LookAt(Transform target)
     {
         var d = target.position - position;
-        localRotation = Quaternion.Euler(-MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * 180 / MathF.PI, MathF.Atan2(d.x, d.z) * 180 / MathF.PI, 0);
+        localRotation = Quaternion.Euler(-MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * Degrees, MathF.Atan2(d.x, d.z) * Degrees, 0);
     }
 }
 
@@ -211,9 +200,7 @@ public static class PlayerPrefs
     public static void SetInt(string key, int value) => ints[key] = value;
 }
 
-public class AudioClip : Object
-{
-}
+public class AudioClip : Object;
 
 public class AudioSource : Component
 {
@@ -225,9 +212,7 @@ public class AudioSource : Component
     public void Stop() => isPlaying = false;
 }
 
-public class Collider : Component
-{
-}
+public class Collider : Component;
 
 public class SphereCollider : Collider
 {
@@ -274,15 +259,9 @@ public static class PlayerLoop
         foreach (var r in routines.ToList())
         {
             if (!r.owner || r.routine.Current is not AsyncOperation { isDone: false } && !r.routine.MoveNext())
-            {
                 routines.Remove(r);
-            }
         }
-        foreach (var g in destroys)
-        {
-            g.destroyed = true;
-            g.transform.parent = null;
-        }
+        destroys.ForEach(g => g.destroyed = true);
         destroys.Clear();
         objects.RemoveAll(g => !g);
         SceneManagement.SceneManager.LoadPending();
