@@ -20,7 +20,7 @@ public class Weapon : MonoBehaviour
 
     void OnPress(bool isPress)
     {
-        // Copies the button's pressed state to the shared GameScript flag.
+        // Copies the button's pressed state to the shared Game3DScript flag.
         gs.gunPressed = isPress;
     }
 }
