@@ -35,9 +35,9 @@ public class Game3DScript : MonoBehaviour
         wasPressed = gunPressed;
     }
 
-    public void OpenFPS(int index0)
+    public void OpenFPS(int weaponIndex)
     {
-        weaponIndex = index0;
+        this.weaponIndex = weaponIndex;
 
         ReloadAmmo();
     }

@@ -114,17 +114,17 @@ public class ShootingRangeController : MonoBehaviour
         }
     }
 
-    public void Init0(int index0)
+    public void Init0(int weaponIndex)
     {
-        Game3DScript.Instance.OpenFPS(index0);
+        Game3DScript.Instance.OpenFPS(weaponIndex);
 
-        for (int i = 0; i < maxTargets[index0]; i++)
+        for (int i = 0; i < maxTargets[weaponIndex]; i++)
         {
             SpawnTarget();
         }
     }
 
-    public void Init(int index0, bool _isCardboard)
+    public void Init(int weaponIndex, bool _isCardboard)
     {
         isCardboard = _isCardboard;
         isStart = true;

@@ -75,9 +75,9 @@ public class TALDEVEX_Game : MonoBehaviour
         gameState = GameState.Select;
     }
     //Show Game Items
-    public void Open(int index0, int index1)
+    public void Open(int weaponIndex, int targetIndex)
     {
-        gameItemIndex = index0;
+        gameItemIndex = weaponIndex;
         currentGameItem = gameItems[gameItemIndex];
         currentGameItem.SetActive(true);
 
@@ -103,7 +103,7 @@ public class TALDEVEX_Game : MonoBehaviour
 
         Time.timeScale = 1;
 
-        ShootingRangeController.Instance.Init0(index0);
+        ShootingRangeController.Instance.Init0(weaponIndex);
     }
     //Start Game
     public void StartGame()
