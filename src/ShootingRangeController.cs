@@ -114,7 +114,7 @@ public class ShootingRangeController : MonoBehaviour
         }
     }
 
-    public void Init0(int weaponIndex)
+    public void Prepare(int weaponIndex)
     {
         Game3DScript.Instance.OpenFPS(weaponIndex);
 

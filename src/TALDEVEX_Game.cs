@@ -103,7 +103,7 @@ public class TALDEVEX_Game : MonoBehaviour
 
         Time.timeScale = 1;
 
-        ShootingRangeController.Instance.Init0(weaponIndex);
+        ShootingRangeController.Instance.Prepare(weaponIndex);
     }
     //Start Game
     public void StartGame()
