@@ -35,9 +35,9 @@ public class Game3DScript : MonoBehaviour
         wasPressed = gunPressed;
     }
 
-    public void OpenFPS(int weaponIndex)
+    public void OpenFPS(int _weaponIndex)
     {
-        this.weaponIndex = weaponIndex;
+        weaponIndex = _weaponIndex;
 
         ReloadAmmo();
     }
